@@ -1,0 +1,7 @@
+namespace BSPEngine
+{
+    public enum AddressWidth
+    {
+        Address32Bits,
+    }
+}

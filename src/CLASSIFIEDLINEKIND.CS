@@ -1,0 +1,10 @@
+namespace BSPEngine
+{
+    public enum ClassifiedLineKind
+    {
+        Normal,
+        Info,
+        Warning,
+        Error,
+    }
+}

@@ -1,0 +1,8 @@
+namespace BSPEngine
+{
+    public struct CopiedFile
+    {
+        public string SourcePath;
+        public string TargetPath;
+    }
+}

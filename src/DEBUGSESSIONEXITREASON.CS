@@ -1,0 +1,8 @@
+namespace BSPEngine
+{
+    public enum DebugSessionExitReason
+    {
+        TerminateAll, 
+        DetachAll,
+    }
+}

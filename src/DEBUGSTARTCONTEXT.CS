@@ -1,0 +1,10 @@
+namespace BSPEngine
+{
+    public struct DebugStartContext
+    {
+        public ConfiguredDebugMethod Method;
+        public object Configuration;
+        public DebugInterfaceStateSnapshot ResolvedDevices;
+        public IRemoteHostingContext RemoteContext;
+    }
+}

@@ -1,0 +1,9 @@
+namespace BSPEngine
+{
+    public enum FLASHPatchingCapability
+    {
+        None,
+        BreakpointsOnly,
+        Full,
+    }
+}

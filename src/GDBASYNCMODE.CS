@@ -1,0 +1,9 @@
+namespace BSPEngine
+{
+    public enum GDBAsyncMode
+    {
+        Sync,
+        Async,
+        AsyncWithTemporaryBreaks,
+    }
+}

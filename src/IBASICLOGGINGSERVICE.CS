@@ -1,0 +1,10 @@
+using System;
+
+namespace BSPEngine
+{
+    public interface IBasicLoggingService
+    {
+        void LogLine(string line);
+        void LogException(Exception ex, string message);
+    }
+}

@@ -1,0 +1,7 @@
+namespace BSPEngine
+{
+    public interface ICommentDetector
+    {
+        bool ShouldSkipEntriesInLine(string line);
+    }
+}

@@ -1,0 +1,7 @@
+namespace BSPEngine
+{
+    public interface IConsoleOutputClassifier
+    {
+        ClassifiedOutputLine ClassifyOutputLine(string line);
+    }
+}

@@ -1,0 +1,11 @@
+using System.CodeDom.Compiler;
+
+namespace BSPEngine
+{
+    public interface IELFFileInfo
+    {
+        string Path { get; }
+        long TotalSize { get; }
+        ELFSectionInfo[] GetLoadableSections();
+    }
+}

@@ -1,0 +1,7 @@
+namespace BSPEngine
+{
+    public interface IEmbeddedTraceDataLocationResolver
+    {
+        int DWARFRegisterToOffsetInContextStructure(int registerNumber, string registerName);
+    }
+}

@@ -1,0 +1,8 @@
+namespace BSPEngine
+{
+    public interface IFLASHBank
+    {
+        int ID { get; }
+        FLASHPage[] Pages { get; }
+    }
+}

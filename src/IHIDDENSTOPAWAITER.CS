@@ -1,0 +1,9 @@
+using System;
+
+namespace BSPEngine
+{
+    public interface IHiddenStopAwaiter : IDisposable
+    {
+        bool WaitForStop(int timeout);
+    }
+}
