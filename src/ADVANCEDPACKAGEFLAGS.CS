@@ -1,0 +1,6 @@
+namespace BSPEngine.AdvancedPackages
+{
+    public enum AdvancedPackageFlags
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace BSPEngine
+{
+    public class DebugMethod
+    {
+        public string ID;
+    }
+}

@@ -1,0 +1,6 @@
+namespace BSPEngine
+{
+    public class ImportedExternalProject
+    {
+    }
+}

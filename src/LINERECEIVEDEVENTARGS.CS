@@ -1,0 +1,8 @@
+using System;
+
+namespace BSPEngine
+{
+    public class LineReceivedEventArgs : EventArgs
+    {
+    }
+}

@@ -1,0 +1,4 @@
+namespace BSPEngine
+{
+    public delegate void LiveMemoryLineHandler(string line);
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace BSPEngine
+{
+    public abstract class PropertyEntry
+    {
+        public static readonly Type[] EntryTypes = new Type[0];
+    }
+}

@@ -1,0 +1,8 @@
+namespace BSPEngine
+{
+    public enum SimplifiedMessageBoxIcon
+    {
+        Question,
+        Information,
+    }
+}

@@ -1,0 +1,10 @@
+namespace BSPEngine
+{
+    public class GNUToolchain
+    {
+        public string ToolchainID;
+        public string GNUTargetID;
+        public string CompatibleTargetID;
+        public ToolchainType ToolchainType;
+    }
+}

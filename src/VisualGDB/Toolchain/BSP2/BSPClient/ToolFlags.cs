@@ -1,0 +1,8 @@
+namespace BSPEngine
+{
+    public class ToolFlags
+    {
+        public string[] PreprocessorMacros;
+        public string[] IncludeDirectories;
+    }
+}

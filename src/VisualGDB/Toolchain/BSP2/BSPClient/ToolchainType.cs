@@ -1,0 +1,10 @@
+namespace BSPEngine
+{
+    public enum ToolchainType
+    {
+        Unknown,
+        Embedded,
+        Linux,
+        Windows,
+    }
+}
