@@ -60,6 +60,12 @@ namespace BSPEngine.Tests
             Assert.Equal(specs.RawIncludeDirs, loaded.RawIncludeDirs);
             Assert.Equal(specs.RawLibraryPaths, loaded.RawLibraryPaths);
             Assert.Equal(specs.ForcedIncludeFiles, loaded.ForcedIncludeFiles);
+
+            specs.SaveToVSHeaderFile(header, null);
+            loaded = RawGCCSpecs.LoadFromVSHeaderFile(header, null);
+            Assert.Equal(specs.RawIncludeDirs, loaded.RawIncludeDirs);
+            Assert.Equal(specs.RawLibraryPaths, loaded.RawLibraryPaths);
+            Assert.Equal(specs.ForcedIncludeFiles, loaded.ForcedIncludeFiles);
         }
 
         [Fact]

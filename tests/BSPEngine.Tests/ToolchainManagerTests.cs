@@ -104,6 +104,7 @@ namespace BSPEngine.Tests
                 Environment.SetEnvironmentVariable("BSPENGINE_TEST_ARM", null);
             }
             Assert.Null(relocator.GetToolchainRelocationVariableIfAny("test-arm"));
+            relocator.SetToolchainRelocationVariable("test-arm", "");
             Assert.True(relocator.CheckToolchainRelocationVariableConsistency(arm, out warning));
         }
     }
