@@ -70,10 +70,10 @@ namespace BSPEngine.AdvancedPackages
             {
                 get
                 {
-                    string l = Path.GetFileName(FullFilePath), r = Path.GetExtension(l).ToLower();
-                    if (r == ".c" || r == ".cpp" || r == ".h" || r == ".hpp")
-                        r = ".001.csource"; // put them first as these files compress well together
-                    return (r + "." + Path.GetFileNameWithoutExtension(l)).ToLower();
+                    string fileName = Path.GetFileName(FullFilePath), extension = Path.GetExtension(fileName).ToLower();
+                    if (extension == ".c" || extension == ".cpp" || extension == ".h" || extension == ".hpp")
+                        extension = ".001.csource"; // put them first as these files compress well together
+                    return (extension + "." + Path.GetFileNameWithoutExtension(fileName)).ToLower();
                 }
             }
 
@@ -227,16 +227,16 @@ namespace BSPEngine.AdvancedPackages
             });
             _AllFilesSortedForOptimalCompression.Sort((a, b) => string.Compare(a.SortKey, b.SortKey));
             var hashes = new Dictionary<string, List<FileBasedQueuedCommand>>();
-            int maxDir = 0;
+            int maxPathLength = 0;
             for (int i = 0; i < _AllFilesSortedForOptimalCompression.Count; i++)
             {
                 if (PackProgress != null)
                     PackProgress(ProgressPhase.IndexingFile, i, _AllFilesSortedForOptimalCompression.Count);
 
                 var file = _AllFilesSortedForOptimalCompression[i];
-                var rp = file.FullFilePath.Length - sourceDirectory.Length + 1;
-                if (rp > maxDir)
-                    maxDir = rp;
+                var relativePathLength = file.FullFilePath.Length - sourceDirectory.Length + 1;
+                if (relativePathLength > maxPathLength)
+                    maxPathLength = relativePathLength;
                 file.IndexFileAndAssignID(i + 1);
                 var hash = _AllFilesSortedForOptimalCompression[i].HashText;
                 List<AdvancedPackagePacker.FileBasedQueuedCommand> list;
@@ -254,7 +254,7 @@ namespace BSPEngine.AdvancedPackages
                     _AllFilesSortedForOptimalCompression.RemoveAt(i--);
                 else list.Add(file);
             }
-            summary.MaximumPathLength = maxDir;
+            summary.MaximumPathLength = maxPathLength;
             _BinaryWriter.Write(Encoding.UTF8.GetBytes(Signature));
             _BinaryWriter.Write(FormatVersion);
             _BinaryWriter.Write((int)summary.Type);
